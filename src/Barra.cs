@@ -37,6 +37,7 @@ public class Barra : MonoBehaviour
         {
             stageClear = true;
             tempo = 0;
+            SceneManager.LoadScene("Boss");
         }
     }
 }

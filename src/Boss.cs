@@ -247,6 +247,10 @@ public class Boss : MonoBehaviour
             estadoAtual = 4;
             prisaoT = 0;
             podeMatar = false;
+            matou1 = false;
+            matou2 = false;
+            matou3 = false;
+            matou4 = false;
             // machucado needs four entries, one per flick gesture.
             for(int i = 0; i<4; i++)
             {

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class GameOver : MonoBehaviour
 {
     /// <summary>
-    /// total is public and is not computed here; whatever sets it decides what this screen shows.
+    /// total is read every frame from the PlayerPrefs key Total, where Pontuacao saves the score.
     /// </summary>
     public Text texto; //Se refere ao Text que mostra o score
     public int total; //Salva o valor de pontos do jogador a ser usado no Game Over
@@ -16,6 +16,7 @@ public class GameOver : MonoBehaviour
     // Update is called once per frame, garante que a UI mostre o score constantemente
     void Update()
     {
+        total = PlayerPrefs.GetInt("Total"); //Pontuação salva pelo script Pontuacao
         texto.text = total + " pontos"; //Confere o score do jogador e atualiza a UI com a informação
     }
 

@@ -19,6 +19,13 @@ public class MusicControl : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        jogo.TransitionTo(transitionIn);
+        if (Menu_Jogo.jogo) //Música do jogo enquanto o jogador joga, a do início no menu
+        {
+            jogo.TransitionTo(transitionIn);
+        }
+        else
+        {
+            inicio.TransitionTo(transitionIn);
+        }
     }
 }

@@ -15,6 +15,11 @@ public class PauseJogo : MonoBehaviour
 
    public static string sceneName = "Pause";
 
+    void Start()
+    {
+        isLoaded = false; //Estática, então a cena de pause ainda não foi carregada neste estágio
+    }
+
     public void Pause()
     {
         //Por estarmos usando Additive load, estamos instanciando a cena sobre o que está aberto, então se não estiver aberto ainda, chama
