@@ -39,6 +39,14 @@ public class JogoTests
         return Object.Instantiate(spawn.inimigos[inimigo], spawn.spawns[0].position, Quaternion.identity);
     }
 
+    // Um inimigo morto soma seus pontos e uma morte na Coragem, e some 0.1 s depois
+    static void Morreu(string inimigo, int pontos)
+    {
+        Assert.Equal(pontos, Pontuacao.pontuacao);
+        Assert.Equal(1, Coragem.inimMortos);
+        Assert.Empty(Gerados(inimigo));
+    }
+
     [Fact]
     public void Menu_JogarCarregaOJogoEInstrucoesEsperaOClique()
     {
@@ -127,9 +135,7 @@ public class JogoTests
         Assert.Equal(2, Gerados("TiroScript").Count);
 
         Fazer("Canhao(Clone) Morte", "wait 0.1");
-        Assert.Equal(50, Pontuacao.pontuacao);
-        Assert.Equal(1, Coragem.inimMortos);
-        Assert.Empty(Gerados("Canhao"));
+        Morreu("Canhao", 50);
     }
 
     [Fact]
@@ -140,9 +146,7 @@ public class JogoTests
         Fazer("wait 1");
         Assert.Equal(11, corrompido.transform.position.x, 1);
         Fazer("Corrompido(Clone) Morte", "wait 0.1");
-        Assert.Equal(5, Pontuacao.pontuacao);
-        Assert.Equal(1, Coragem.inimMortos);
-        Assert.Empty(Gerados("Corrompido"));
+        Morreu("Corrompido", 5);
     }
 
     [Fact]
@@ -160,9 +164,7 @@ public class JogoTests
         Assert.False(escudeiro.GetComponent<Escudeiro>().escudo.activeSelf);
         Assert.True(escudeiro.transform.GetComponentInChildren<Animator>().GetBool("SemEscudo"));
         Fazer("flick Escudeiro(Clone)", "wait 0.1");
-        Assert.Equal(15, Pontuacao.pontuacao);
-        Assert.Equal(1, Coragem.inimMortos);
-        Assert.Empty(Gerados("Escudeiro"));
+        Morreu("Escudeiro", 15);
     }
 
     [Fact]
