@@ -70,7 +70,7 @@ public static class Cenas
         return objeto.AddComponent<Jogador>();
     }
 
-    static Slider Barra(GameObject objeto, float maximo = 1f)
+    static Slider NovaBarra(GameObject objeto, float maximo = 1f)
     {
         var barra = objeto.AddComponent<Slider>();
         barra.maxValue = maximo;
@@ -88,14 +88,14 @@ public static class Cenas
     {
         var jogador = NovoJogador();
         var barra = Novo("Barra");
-        barra.AddComponent<Barra>().barrinha = Barra(barra);
+        barra.AddComponent<Barra>().barrinha = NovaBarra(barra);
         var spawn = Novo("SpawnInimigos").AddComponent<SpawnInimigos>();
         spawn.spawns = new[] { -3f, -1f, 1f, 3f }.Select(y => Novo("Spawn", 13, y, spawn.gameObject).transform).ToArray();
         spawn.inimigos = new[] { Canhao(jogador), Corrompido(jogador), Escudeiro(jogador) };
         var pontos = Novo("Pontuacao");
         pontos.AddComponent<Pontuacao>().texto = pontos.AddComponent<Text>();
         var coragem = Novo("Coragem");
-        coragem.AddComponent<Coragem>().barraCoragem = Barra(coragem);
+        coragem.AddComponent<Coragem>().barraCoragem = NovaBarra(coragem);
         PauseJogo();
         Musica();
     }
@@ -185,7 +185,7 @@ public static class Cenas
         boss.idle = new[] { Clip("fala1"), Clip("fala2") };
         (boss.cuspeSom, boss.cansadoSom, boss.tentaculoSom, boss.corte, boss.destroiTudo) = (Clip("cuspe"), Clip("cansado"), Clip("tentaculo"), Clip("corte"), Clip("destroiTudo"));
         var vida = Novo("BarraVidaBoss");
-        boss.barraBoss = vida.AddComponent<BarraVidaBoss>().barraBoss = Barra(vida, 100);
+        boss.barraBoss = vida.AddComponent<BarraVidaBoss>().barraBoss = NovaBarra(vida, 100);
         var pontos = Novo("PontuacaoBoss");
         pontos.AddComponent<PontuacaoBoss>().textoP = pontos.AddComponent<Text>();
         PauseJogo();

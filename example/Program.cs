@@ -22,9 +22,9 @@ public static class Programa
         while ((linha = Console.ReadLine()) != null)
         {
             Console.WriteLine("> " + linha);
-            var cenas = Engine.LoadedScenes.Count + string.Concat(Engine.LoadedScenes);
+            var cenas = string.Join(", ", Engine.LoadedScenes);
             Executar(linha);
-            if (cenas != Engine.LoadedScenes.Count + string.Concat(Engine.LoadedScenes))
+            if (cenas != string.Join(", ", Engine.LoadedScenes))
             {
                 Engine.Run(Engine.Step); //A cena nova mostra seu primeiro quadro
             }

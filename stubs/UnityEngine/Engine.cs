@@ -89,25 +89,22 @@ namespace UnityEngine
             {
                 Call(b, "Update");
             }
-            foreach (var c in coroutines.Where(c => c.due <= time + 1e-6).ToList())
+            foreach (var c in TakeDue(coroutines, c => c.due))
             {
-                coroutines.Remove(c);
                 if (Running(c.owner))
                 {
                     Resume(c.owner, c.routine);
                 }
             }
-            foreach (var i in invokes.Where(i => i.due <= time + 1e-6).ToList())
+            foreach (var i in TakeDue(invokes, i => i.due))
             {
-                invokes.Remove(i);
                 if (Running(i.owner))
                 {
                     Call(i.owner, i.method);
                 }
             }
-            foreach (var d in destroys.Where(d => d.due <= time + 1e-6).ToList())
+            foreach (var d in TakeDue(destroys, d => d.due))
             {
-                destroys.Remove(d);
                 Remove(d.obj);
             }
             foreach (var (name, additive) in loads.ToList())
@@ -115,6 +112,14 @@ namespace UnityEngine
                 Load(name, additive);
             }
             loads.Clear();
+        }
+
+        // Takes out of a list the entries whose time has come.
+        static List<T> TakeDue<T>(List<T> list, Func<T, double> due)
+        {
+            var ready = list.Where(e => due(e) <= time + 1e-6).ToList();
+            list.RemoveAll(ready.Contains);
+            return ready;
         }
 
         static bool Running(MonoBehaviour b) => !b.gameObject.destroyed && b.gameObject.activeInHierarchy;

@@ -84,7 +84,7 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value = null)
         {
-            if (!components.OfType<MonoBehaviour>().ToList().Select(b => Engine.Call(b, methodName, value)).ToList().Contains(true))
+            if (components.OfType<MonoBehaviour>().ToList().Count(b => Engine.Call(b, methodName, value)) == 0)
             {
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
             }
