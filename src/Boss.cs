@@ -168,7 +168,7 @@ public class Boss : MonoBehaviour
                 isPlaying2 = true;
             }
 
-            t += 0.5f *Time.fixedDeltaTime; //Aumenta o tempo a cada fixedupdate
+            t += 0.5f *Time.deltaTime; //Aumenta o tempo conforme o tempo passa
             if(t>2)
             {
                 float temp = max;

@@ -40,7 +40,7 @@ public class Canhao : MonoBehaviour
     {
         transform.Translate(andar * Time.deltaTime); //Faz com que o objeto de fato se mova
 
-        if(transform.position.x >= 12f) //Quando o inimigo entra na cena, o som da aeronave começa a tocar
+        if(transform.position.x >= 12f && !idle.isPlaying) //Quando o inimigo entra na cena, o som da aeronave começa a tocar
         {
             idle.Play();   
         }

@@ -26,7 +26,7 @@ public class Corrompido : MonoBehaviour
     public void FixedUpdate()
     {
         // Sound plays from x 10 rightward and stops from x -11 leftward.
-        if (transform.position.x >= 10f) //Toca o som que identifica que ele está na tela
+        if (transform.position.x >= 10f && !idle.isPlaying) //Toca o som que identifica que ele está na tela
         {
             idle.Play();
         }

@@ -51,7 +51,7 @@ public class Escudeiro : MonoBehaviour
     public void FixedUpdate()
     {
         transform.Translate(andar * Time.deltaTime);
-        if(transform.position.x >= 12f)
+        if(transform.position.x >= 12f && !as1.isPlaying)
         {
             as1.Play();
         }
