@@ -2,13 +2,6 @@ using UnityEngine;
 
 public class InimigoSpawn : MonoBehaviour
 {
-    /// <summary>
-    /// Unity creates components itself; put setup in Start, not here.
-    /// </summary>
-    public InimigoSpawn()
-    {
-    }
-
     // Start is called before the first frame update
     void Start()
     {

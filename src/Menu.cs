@@ -3,11 +3,6 @@ using UnityEngine.SceneManagement;
 
 public class Menu : MonoBehaviour
 {
-    public Menu()
-    {
-
-    }
-
     /// <summary>
     /// Loads directly, without setting Menu_Jogo.jogo or waiting for a click sound.
     /// </summary>

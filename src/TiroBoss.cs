@@ -4,9 +4,6 @@ using UnityEngine;
 public class TiroBoss : MonoBehaviour
 {
 
-   
-    public TiroBoss() { }
-
     public void OnTriggerEnter2D(Collider2D collision)
     {
         // Hitting the player always destroys the shot; a life is lost only while Jogador.levaHit

@@ -4,8 +4,6 @@ using UnityEngine;
 public class TiroScript : MonoBehaviour
 {
 
-    public TiroScript() { }
-
     public void OnTriggerEnter2D(Collider2D collision)
     {
         // The shot is destroyed on any player contact; Jogador.vidas drops only while levaHit is
