@@ -6,9 +6,9 @@ public class Canhao : MonoBehaviour
 {
 
     /// <summary>
-    /// pontos2 is the reward, 50 points, set in Start.
+    /// pontos is the reward, 50 points, set in Start.
     /// </summary>
-    private int pontos, pontos2; //Para atualizar a pontuação do jogador caso seja derrotado e aumentar o progresso da barra
+    private int pontos; //Para atualizar a pontuação do jogador caso seja derrotado e aumentar o progresso da barra
 
     public Jogador player; //Para identificar se o player encostou no inimigo, e assim chamar a função atingiu()
     public static bool hit = false; //Verificar se o jogador quebrou o vidro e está em estado de Coragem que mata com 1 hit
@@ -30,7 +30,7 @@ public class Canhao : MonoBehaviour
     // Start is called before the first frame update
     public void Start()
     {
-        pontos2 = 50;
+        pontos = 50;
         ultimoTiro = 0;
         idle = GetComponent<AudioSource>();
     }
@@ -69,14 +69,9 @@ public class Canhao : MonoBehaviour
     {
         hit = true;
         // Adds 50 points and one kill to the shared statics that the score and courage bars read.
-        pontos = Pontuacao.pontuacao; //Acessa a pontuação total da fase
-        pontos += pontos2; //Aumenta total de pontos da fase
-        Pontuacao.pontuacao = pontos;
+        Pontuacao.pontuacao += pontos; //Aumenta total de pontos da fase
 
-        int inimMortos = Coragem.inimMortos; //Acessa total de inimigos mortos para contabilizar na barra de progressao
-        int magia = 1;
-        inimMortos += magia; //Acrescenta 1 no total de inimigos mortos e da barra de progresso
-        Coragem.inimMortos = inimMortos;
+        Coragem.inimMortos += 1; //Acrescenta 1 no total de inimigos mortos e da barra de progresso
 
         // The 0.1 s delay keeps the object alive briefly after the kill is counted.
         Destroy(this.gameObject, 0.1f); //Termina de fato a existência do inimigo

@@ -5,7 +5,7 @@ using UnityEngine;
 public class Corrompido : MonoBehaviour
 {
 
-    private int pontos, pontos2; //Para atualizar a pontuação do jogador caso seja derrotado e aumentar o progresso da barra
+    private int pontos; //Para atualizar a pontuação do jogador caso seja derrotado e aumentar o progresso da barra
     public Jogador player; //Para identificar se o player encostou no inimigo, e assim chamar a função atingiu()
     public static bool hit = false; //Verificar se o jogador quebrou o vidro e está em estado de Coragem que mata com 1 hit
     private AudioSource idle;
@@ -20,7 +20,7 @@ public class Corrompido : MonoBehaviour
     {
         idle = GetComponent<AudioSource>();
         // Worth 5 points.
-        pontos2 = 5;
+        pontos = 5;
     }
 
     public void FixedUpdate()
@@ -42,14 +42,9 @@ public class Corrompido : MonoBehaviour
     public void Morte() //Função para morrer ao encostar em um personagem que está no estado de Coragem
     {
         hit = true;
-        pontos = Pontuacao.pontuacao;
-        pontos += pontos2;
-        Pontuacao.pontuacao = pontos;
+        Pontuacao.pontuacao += pontos;
 
-        int inimMortos = Coragem.inimMortos;
-        int magia = 1;
-        inimMortos += magia;
-        Coragem.inimMortos = inimMortos;
+        Coragem.inimMortos += 1;
 
         Destroy(this.gameObject, 0.1f);
 

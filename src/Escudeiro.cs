@@ -6,7 +6,7 @@ using UnityEngine;
 public class Escudeiro : MonoBehaviour
 {
 
-    private int pontos, pontos2;
+    private int pontos;
     public Jogador player;
     public static bool hit = false;
 
@@ -31,7 +31,7 @@ public class Escudeiro : MonoBehaviour
     // Start is called before the first frame update
     public void Awake()
     {
-        pontos2 = 15;
+        pontos = 15;
         EscudoAtivo = true;
         // Replaces any Animator set in the inspector with the first one found in children.
         animacao = GetComponentInChildren<Animator>();
@@ -70,14 +70,9 @@ public class Escudeiro : MonoBehaviour
         {
             hit = true;
 
-            pontos = Pontuacao.pontuacao;
-            pontos += pontos2;
-            Pontuacao.pontuacao = pontos;
+            Pontuacao.pontuacao += pontos;
 
-            int inimMortos = Coragem.inimMortos;
-            int magia = 1;
-            inimMortos += magia;
-            Coragem.inimMortos = inimMortos;
+            Coragem.inimMortos += 1;
 
             Destroy(this.gameObject, 0.1f);
         }
