@@ -26,7 +26,7 @@ public class PauseJogo : MonoBehaviour
         if (isLoaded == false)
         {
             // Skipped once PauseCena has marked the scene as loaded.
-            SceneManager.LoadScene("Pause", LoadSceneMode.Additive);
+            SceneManager.LoadScene(sceneName, LoadSceneMode.Additive);
         }
         //Caso já esteja aberto o pause, apenas permanece o tempo como 0, já que a cena tem mais a ver com visual 
         as1.PlayOneShot(botao);
