@@ -33,8 +33,8 @@ public class SpawnInimigos : MonoBehaviour
             {
                 // Upper bounds are exclusive: enemy 0 to 2 and spawn 0 to 3, so inimigos needs
                 // three entries and spawns four.
-                int inimigoRandom = Random.Range(0, 3); //Gera número randômico para definição de inimigo
-                int spawnRandom = Random.Range(0, 4); //Gera número randômico para local do spawn
+                inimigoRandom = Random.Range(0, 3); //Gera número randômico para definição de inimigo
+                spawnRandom = Random.Range(0, 4); //Gera número randômico para local do spawn
                 
                 // A repeat is shifted: 0 and 1 become the next index, 2 becomes 1.
                 if(inimigoRandom == ultimoInimigo) //Trecho responsável por evitar repetição de inimigos, e assim gerar sempre diferentes
