@@ -358,11 +358,9 @@ public class Boss : MonoBehaviour
 
     private IEnumerator chamaTentaculo()
     {
-        // posicao is the warning's own transform: it jumps to the arm, then x is set to 9.74
-        // keeping the arm's height.
-        Transform posicao = aviso.transform;
-        posicao.position = braco.transform.position;
-        aviso.transform.position = new Vector2(9.74f, posicao.position.y);
+        // The warning jumps to the arm, then x is set to 9.74 keeping the arm's height.
+        aviso.transform.position = braco.transform.position;
+        aviso.transform.position = new Vector2(9.74f, aviso.transform.position.y);
         aviso.SetActive(true);
         yield return new WaitForSeconds(0.5f);
         
