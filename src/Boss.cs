@@ -358,9 +358,8 @@ public class Boss : MonoBehaviour
 
     private IEnumerator chamaTentaculo()
     {
-        // The warning jumps to the arm, then x is set to 9.74 keeping the arm's height.
-        aviso.transform.position = braco.transform.position;
-        aviso.transform.position = new Vector2(9.74f, aviso.transform.position.y);
+        // The warning goes to x 9.74 at the arm's height.
+        aviso.transform.position = new Vector2(9.74f, braco.transform.position.y);
         aviso.SetActive(true);
         yield return new WaitForSeconds(0.5f);
         
